@@ -1,0 +1,28 @@
+using Updater.Manager.Classes;
+
+namespace Updater.Manager.Interfaces
+{
+    /// <summary>
+    /// Indexed access runs from 0 to Count - 1.
+    /// </summary>
+    public interface IUpdateFileList
+    {
+        int Count
+        {
+            get;
+        }
+
+        UpdateFile this[int index]
+        {
+            get;
+            set;
+        }
+
+        string FilePath
+        {
+            get;
+        }
+
+        UpdateFile MostRecentUpdate();
+    }
+}
