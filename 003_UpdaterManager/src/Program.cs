@@ -6,7 +6,7 @@ namespace Updater.Manager
     using global::Updater.Manager.Classes;
     using global::Updater.Manager.Views;
 
-    using Microsoft.Practices.Unity;
+    using Unity;
 
     internal static class Program
     {

@@ -7,7 +7,7 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
-using Microsoft.Practices.Unity;
+using Unity;
 using Updater.Manager.Classes;
 using Updater.Manager.Enums;
 using Updater.Manager.Forms;
@@ -231,6 +231,14 @@ namespace Updater.Manager.App
 
 		private void OverrideIncompatiblePlayers(object sender, EventArgs e)
 		{
+			foreach (var player in presenter.GetHighlightedPlayers())
+			{
+				if (presenter.GetUpdateStatus(player.IpAddress) == Resources.IncompatiblePlayer)
+				{
+					presenter.SetPackageIdSuccess(player.IpAddress, PackageIdSuccess.ReadyToBeUpdated);
+				}
+			}
+			presenter.UpdateUpdatePlayersButtonEnabledState();
 		}
 
 		public void CheckTargetPlayers(bool doPowershellCheck, bool doClearUpdateStatus)
@@ -325,9 +333,9 @@ namespace Updater.Manager.App
 				var data = new UpdaterData();
 
 				var sql = SqlQueries.FirebirdComposerPlayer;
-				var fieldMap = data.BuildFieldMap<Player>(Resources.Description, Resources.IpAddress);
+				var fieldMap = data.BuildFieldMap<Player>(new[] { Resources.Description, Resources.IpAddress });
 
-				var players = data.GetData(ProviderName.Firebird, sql, fieldMap);
+				var players = data.GetData<Player>(ProviderName.Firebird, sql, fieldMap);
 				//Validate
 				var failures = new PlayerList();
 				foreach (var player in players)
@@ -525,7 +533,7 @@ namespace Updater.Manager.App
 				var save = presenter.QuerySaveChanges();
 				if (save)
 				{
-					SaveIpList();
+					Save();
 				}
 			}
 		}
@@ -842,7 +850,7 @@ namespace Updater.Manager.App
 					}
 					else
 					{
-						var results = Utils.RunPsExec(Utils.SoltadexUpdateArgs(player.IpAddress, updateFile.UpdateId, player.Password));
+						var results = Utils.RunPsExec(Utils.PackageUpdateArgs(player.IpAddress, updateFile.UpdateId, player.Password));
 						// An empty PsExec result is taken as a successful remote launch.
 						if (results != "")
 						{
@@ -1035,7 +1043,7 @@ namespace Updater.Manager.App
 								}
 							}
 							presenter.SetPackageIdSuccess(player.IpAddress,
-							                              compatible ? PackageIdSuccess.TargetMatch : PackageIdSuccess.TargetDoesNotMatch);
+							                              compatible ? PackageIdSuccess.ReadyToBeUpdated : PackageIdSuccess.IncompatiblePlayer);
 						}
 					}
 				}
@@ -1315,9 +1323,9 @@ namespace Updater.Manager.App
 		{
 			foreach (var player in presenter.GetPlayers())
 			{
-				if (player.Check == Resources.One && presenter.GetPingResponse(player.IpAddress) == PingResponseType.Success)
+				if (player.Check == Resources.One && presenter.GetPingResponse(player.IpAddress) == PingResult.Success)
 				{
-					var versionInfo = ManagerUtils.GetAmxVersionResultVersion(player.IpAddress, player.Password);
+					var versionInfo = ManagerUtils.GetCallabexVersionResultVersion(player.IpAddress, player.Password);
 					presenter.SetPackageId(player.IpAddress, versionInfo);
 					player.VersionInfo = versionInfo;
 					// The package id is mirrored into the unfiltered set so the package filter and

@@ -1,4 +1,4 @@
-using Microsoft.Practices.Unity;
+using Unity;
 using Updater.Manager.App;
 using Updater.Manager.Interfaces;
 using Updater.Manager.Views;

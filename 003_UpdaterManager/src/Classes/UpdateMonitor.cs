@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
-using Microsoft.Practices.Unity;
+using Unity;
 using Updater.Manager.Enums;
 using Updater.Manager.Interfaces;
 using Updater.Manager.Properties;
@@ -213,7 +213,7 @@ namespace Updater.Manager.Classes
                 if (monitorItem.ReachedReboot && pingResult == PingResult.Success)
                 {
                     ApplicationStatus status = statusService.GetPlayerStatus(ip);
-                    return status == ApplicationStatus.Success ? UpdateStatus.StartingApps : UpdateStatus.Success;
+                    return status == ApplicationStatus.NotRunning ? UpdateStatus.StartingApps : UpdateStatus.Success;
                 }
                 if (pingResult != PingResult.Success)
                 {

@@ -198,6 +198,8 @@ namespace Updater.Manager.Interfaces
 
         PlayerList GetAllSelectedPlayers();
 
+        PlayerList GetHighlightedPlayers();
+
         PingResult GetPingResponse(string ip);
 
         string IpEditText

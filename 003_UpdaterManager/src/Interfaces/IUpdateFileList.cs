@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Updater.Manager.Classes;
 
 namespace Updater.Manager.Interfaces
@@ -5,7 +6,7 @@ namespace Updater.Manager.Interfaces
     /// <summary>
     /// Indexed access runs from 0 to Count - 1.
     /// </summary>
-    public interface IUpdateFileList
+    public interface IUpdateFileList : IEnumerable<UpdateFile>
     {
         int Count
         {

@@ -135,6 +135,23 @@ namespace Updater.Manager.Views
         /// </param>
         private void CopyExecutableButton_Click(object sender, EventArgs e)
         {
+            const string Separator = "\t";
+
+            var text = new StringBuilder();
+            foreach (Node node in this.ComponentTree.Nodes)
+            {
+                text.AppendLine(node[0] + Separator + node[1]);
+
+                foreach (Node childNode in node.Nodes)
+                {
+                    if (childNode[0].ToString().EndsWith(".exe"))
+                    {
+                        text.AppendLine(Separator + childNode[0] + Separator + childNode[1]);
+                    }
+                }
+            }
+
+            Clipboard.SetText(text.ToString());
         }
 
         /// <summary>

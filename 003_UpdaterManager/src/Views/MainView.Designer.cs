@@ -432,6 +432,8 @@ namespace Updater.Manager.Views {
             this.SelectedFilterCombo.Size = new System.Drawing.Size( 184, 21 );
             this.SelectedFilterCombo.TabIndex = 51;
             this.SelectedFilterCombo.TextChanged += new System.EventHandler( this.SelectedFilterComboTextChanged );
+            // Mono raises no TextChanged when a drop-down list's selection changes.
+            this.SelectedFilterCombo.SelectedIndexChanged += new System.EventHandler( this.SelectedFilterComboTextChanged );
             // 
             // GetPackageIdsButton
             // 

@@ -3,13 +3,12 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Windows.Forms.VisualStyles;
-using Microsoft.Practices.Unity;
+using Unity;
 using Updater.Manager.Classes;
+using Updater.Manager.Enums;
 using Updater.Manager.Interfaces;
 using Updater.Manager.Properties;
 using Updater.Manager.Settings;
-using Updater.Utilities.Classes;
-using Updater.Win32;
 
 namespace Updater.Manager.Views {
     public partial class MainView : Form {
