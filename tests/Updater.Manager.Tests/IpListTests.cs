@@ -134,6 +134,34 @@ namespace Updater.Manager.Tests
         }
 
         [Fact]
+        public void SelectUpdateListsThePackagesAndShowsTheChosenOneOrSaysThereAreNone()
+        {
+            using (var program = new ProgramUnderTest())
+            {
+                var messages = Answering(() => program.View.SelectUpdateButton.PerformClick());
+                Assert.StartsWith("Missing Update Files: Updater Manager cannot find any update files.", messages.Single());
+            }
+            var workDir = NewWorkDir();
+            MakePackage(workDir, "U51", "SIGN, OTHER", "Timed", "2.2");
+            MakePackage(workDir, "U52", "SIGN", "Reboot", "2.3");
+            using (var program = new ProgramUnderTest(workDir))
+            {
+                string[] listed = null;
+                Answering(() => program.View.SelectUpdateButton.PerformClick(), form =>
+                {
+                    listed = All(form).OfType<Controls.UpdateFileListBox>().Single().Items.Cast<UpdateFile>().Select(update => update.UpdateId).ToArray();
+                    form.DialogResult = DialogResult.Cancel;
+                });
+                Assert.Equal(new[] { "U51", "U52" }, listed.OrderBy(id => id));
+                Assert.Equal(string.Empty, program.View.UpdateIdLabel.Text);
+                program.SelectUpdate("U51");
+
+                Assert.Equal(new[] { "U51", "Full", "Sample U51", "SIGN, OTHER" },
+                             new[] { program.View.UpdateIdLabel.Text, program.View.TypeLabel.Text, program.View.DescriptionLabel.Text, program.View.TargetLabel.Text });
+            }
+        }
+
+        [Fact]
         public void PopupMenuSelectsDeselectsOverridesAndExportsTheBatchFile()
         {
             using (var program = new ProgramUnderTest())

@@ -166,6 +166,7 @@ namespace Updater.Manager.Tests
                 Assert.Contains("Updating", statuses);
                 Assert.Equal(new Options().AdminPasswords.Count, program.View.PasswordCombo.Items.Count);
                 Assert.False(program.View.UpdateButton.Enabled);
+                Assert.True(program.View.CheckPlayersButton.Enabled);
             }
         }
 
