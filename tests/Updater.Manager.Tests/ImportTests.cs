@@ -101,6 +101,21 @@ namespace Updater.Manager.Tests
         }
 
         [Fact]
+        public void APlayerDeletedOnTheImportTabStaysGoneAfterAFilterChange()
+        {
+            List<string> dialogs;
+            using (var program = ImportedProgram(out dialogs))
+            {
+                program.Highlight("127.0.0.2");
+                Raise(program.View.IpList, "OnKeyUp", new KeyEventArgs(Keys.Delete));
+                program.View.StoreNameFilterCombo.Text = "market";
+                All(program.View).OfType<Button>().Single(button => button.Name == "ClearStoreNameFilterButton").PerformClick();
+
+                Assert.Equal(new[] { "127.0.0.3" }, program.Column(IpListColumns.IpAddress));
+            }
+        }
+
+        [Fact]
         public void GetSerializedDataGivesTheQueryRowsAsAPlayerListDocument()
         {
             var data = UpdaterDataOf("Firebird");

@@ -256,6 +256,20 @@ namespace Updater.Manager.Tests
         }
 
         [Fact]
+        public void TheChosenAliasStaysChosenWhenAnUpdateSetsTheProgramUpAgain()
+        {
+            using (var program = new ProgramUnderTest())
+            {
+                program.View.PasswordCombo.SelectedIndex = 1;
+                var alias = program.View.PasswordCombo.Text;
+                UnityUtils.SetUp(program.View);
+                program.Add("127.0.0.21");
+
+                Assert.Equal(alias, program.Cell("127.0.0.21", IpListColumns.AdminPassword));
+            }
+        }
+
+        [Fact]
         public void AColumnHeaderSortsAndASecondClickReversesTheOrder()
         {
             using (var program = new ProgramUnderTest())

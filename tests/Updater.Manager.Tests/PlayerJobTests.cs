@@ -4,7 +4,9 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
+using System.Xml.Linq;
 using CommonTools;
+using ICSharpCode.SharpZipLib.Zip;
 using Unity;
 using Updater.Manager.Classes;
 using Updater.Manager.Views;
@@ -201,16 +203,71 @@ namespace Updater.Manager.Tests
             }
         }
 
+        /// <summary>
+        /// The files of a package's Files/ folder by the Windows path they get on the player, with their bytes.
+        /// </summary>
+        static Dictionary<string, byte[]> PackageFiles(string workDir, string updateId)
+        {
+            using (var zip = new ZipFile(Path.Combine(workDir, Utils.UpdatesPath, updateId + ".exe")))
+            {
+                return zip.Cast<ZipEntry>().Where(entry => entry.IsFile && entry.Name.StartsWith("Files/"))
+                          .ToDictionary(entry => @"C:\" + entry.Name.Substring("Files/".Length).Replace('/', '\\'),
+                                        entry => new BinaryReader(zip.GetInputStream(entry)).ReadBytes((int)entry.Size));
+            }
+        }
+
+        /// <summary>
+        /// Each item of a fetched log as its attribute values but the ID, space-separated.
+        /// </summary>
+        static string[] LogItems(string updateId, string ip)
+        {
+            return XDocument.Parse(File.ReadAllText(Utils.LogPath(updateId, ip))).Descendants("Item")
+                            .Select(item => string.Join(" ", item.Attributes().Where(attribute => attribute.Name != "ID").Select(attribute => attribute.Value)))
+                            .ToArray();
+        }
+
         [Fact]
-        public void GetLogFilesFetchesTheLogAndTheLogWindowShowsEachFilter()
+        public void GetLogFilesFetchesWhatEachUpdateDidToThePlayer()
         {
             using (var program = UpdateProgram("ResultVersion", "127.0.0.35"))
             {
+                MakePackage(program.WorkDir, "U35B", "SIGN", "ResultVersion", "2.3");
                 Update(program, new List<string>());
                 program.View.GetLogFilesButton.PerformClick();
-                var logPath = Utils.LogPath("U35", "127.0.0.35");
-                Assert.Equal(logPath, program.Cell("127.0.0.35", IpListColumns.Log));
-                Assert.Contains("File has changed", File.ReadAllText(logPath));
+                Assert.Equal(Utils.LogPath("U35", "127.0.0.35"), program.Cell("127.0.0.35", IpListColumns.Log));
+                var first = PackageFiles(program.WorkDir, "U35");
+                Assert.Equal(first.Keys.Select(file => "Message File has changed " + file).Concat(new[] { "Assertion 2.2 2.2 True" }),
+                             LogItems("U35", "127.0.0.35"));
+
+                program.SelectUpdate("U35B");
+                program.View.CheckPlayersButton.PerformClick();
+                Update(program, new List<string>());
+                program.View.GetLogFilesButton.PerformClick();
+                var second = PackageFiles(program.WorkDir, "U35B");
+                var expected = second.Select(file => "Message " + (first[file.Key].SequenceEqual(file.Value) ? "File is unchanged " : "File has changed ") + file.Key);
+                Assert.Equal(expected.Concat(new[] { "Assertion 2.3 2.3 True" }), LogItems("U35B", "127.0.0.35"));
+                Assert.Contains(expected, item => item.Contains("File is unchanged"));
+            }
+        }
+
+        [Fact]
+        public void TheLogWindowShowsEachFilterOfALog()
+        {
+            var workDir = NewWorkDir();
+            MakePackage(workDir, "U39", "SIGN", "ResultVersion", "2.2");
+            using (var program = new ProgramUnderTest(workDir))
+            {
+                program.Add("127.0.0.39");
+                Directory.CreateDirectory(Utils.LogPath());
+                File.WriteAllText(Utils.LogPath("U39", "127.0.0.39"), @"<UpdateLog UpdateID=""U39"">
+  <Step Name=""Copy files""><Item ID=""1"" Type=""Message"" Message=""File has changed"" File=""C:\Data\App\App.exe""/></Step>
+  <Step Name=""Copy files""><Item ID=""2"" Type=""Message"" Message=""File is unchanged"" File=""C:\Data\App\App.dll""/></Step>
+  <Step Name=""Check version""><Item ID=""3"" Type=""Assertion"" Expected=""2.2"" Actual=""2.2"" Result=""True""/></Step>
+  <Step Name=""Check settings""><Item ID=""4"" Type=""Assertion"" Expected=""80"" Actual=""60"" Result=""True""/></Step>
+  <Step Name=""Check service""><Item ID=""5"" Type=""Assertion"" Expected=""True"" Actual=""False"" Result=""False""/></Step>
+  <Step Name=""Restart service""><Item ID=""6"" Type=""Exception"" Message=""Service did not start.""/></Step>
+</UpdateLog>");
+                program.SelectUpdate("U39");
 
                 var views = new Dictionary<string, string>();
                 var bounds = program.View.IpList.Items[0].SubItems[IpListColumns.Log].Bounds;

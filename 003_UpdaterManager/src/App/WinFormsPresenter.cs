@@ -83,9 +83,11 @@ namespace Updater.Manager.App
 		///<summary>
 		///   Runs at every set up, so it fills the password aliases afresh and hooks no events.
 		///   An options entry "alias=password" is split at its first '=', one without is its own alias.
+		///   The alias the combo shows stays chosen while it is offered; else the saved one is chosen.
 		///</summary>
 		public void Initialize()
 		{
+			var shown = AdminPasswordAlias;
 			var items = view.PasswordCombo.Items;
 			items.Clear();
 			foreach (var entry in new Options().AdminPasswords)
@@ -94,7 +96,8 @@ namespace Updater.Manager.App
 				items.Add(new ComboItem(parts[0], parts[parts.Length - 1]));
 			}
 			var alias = ManagerSettings.CurrentPasswordAlias;
-			view.PasswordCombo.SelectedItem = items.Cast<ComboItem>().FirstOrDefault(item => item.Text == alias)
+			view.PasswordCombo.SelectedItem = items.Cast<ComboItem>().FirstOrDefault(item => item.Text == shown)
+			                                  ?? items.Cast<ComboItem>().FirstOrDefault(item => item.Text == alias)
 			                                  ?? items.Cast<ComboItem>().FirstOrDefault();
 
 			DisplayBuildNumber(Assembly.GetExecutingAssembly().GetName().Version.ToString());
@@ -190,8 +193,13 @@ namespace Updater.Manager.App
 			view.IpList.Items.Clear();
 		}
 
+		///<summary>
+		///   The deleted players also leave the controller's unfiltered list, from which each
+		///   filter change rebuilds the grid.
+		///</summary>
 		public void DeleteSelectedIps()
 		{
+			FilterPlayers?.RemoveAll(GetHighlightedPlayers().Contains);
 			RemoveRows(HighlightedRows);
 		}
 
