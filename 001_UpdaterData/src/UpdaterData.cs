@@ -62,6 +62,7 @@ namespace Updater.Data
                         var repProvider = GetProvider (providerName);
                         // Run the query and map the output to specified options.
                         var list = new List<T> ();
+                        firstRun = true;
                         // The callback runs once per row, and each row becomes a new T with column
                         // idx written to fieldMap[idx].
                         provider.GetData (query, repProvider, (reader) =>
@@ -105,8 +106,8 @@ namespace Updater.Data
         }
 
         /// <summary>
-        /// Shared across calls, so the column count is checked only on the first row this instance
-        /// ever reads.
+        /// Set again by each GetData call, so the column count is checked on the first row of each
+        /// query.
         /// </summary>
         bool firstRun = true;
         private void CheckFieldCount (System.Data.Common.DbDataReader reader, PropertyInfo[] fieldMap)

@@ -45,8 +45,17 @@ namespace Updater.Manager.Tests
             {
                 program.Add("127.0.0.21");
                 var messages = Answering(() => program.Add("127.0.0", "127.0.0.21"));
+                var entered = Answering(() =>
+                {
+                    foreach (var ip in new[] { "127.0.0", "127.0.0.21" })
+                    {
+                        program.View.IpEdit.Text = ip;
+                        Raise(program.View.IpEdit, "OnKeyPress", new KeyPressEventArgs('\r'));
+                    }
+                });
 
                 Assert.Equal(new[] { "Invalid Input: The IP Address has an invalid format", "Invalid Input: The IP Address is already in the list" }, messages);
+                Assert.Equal(messages, entered);
                 Assert.Equal(new[] { "127.0.0.21" }, program.Column(IpListColumns.IpAddress));
                 Assert.Equal(string.Empty, program.View.IpEdit.Text);
             }
@@ -94,6 +103,8 @@ namespace Updater.Manager.Tests
                 var first = Path.Combine(program.WorkDir, "first.xml");
                 var second = Path.Combine(program.WorkDir, "second.xml");
                 program.Add("127.0.0.21");
+                Answering(() => program.View.NewIpListButton.PerformClick(), Answer(DialogResult.Cancel));
+                Assert.Equal(new[] { "127.0.0.21" }, program.Column(IpListColumns.IpAddress));
                 Answering(() => program.View.SaveButton.PerformClick(), ChooseFile(first));
                 Assert.Equal(first, program.View.CurrentIpListLabel.Text);
                 Assert.False(program.View.SaveButton.Enabled);

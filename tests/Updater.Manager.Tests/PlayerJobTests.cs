@@ -262,8 +262,8 @@ namespace Updater.Manager.Tests
                 File.WriteAllText(Utils.LogPath("U39", "127.0.0.39"), @"<UpdateLog UpdateID=""U39"">
   <Step Name=""Copy files""><Item ID=""1"" Type=""Message"" Message=""File has changed"" File=""C:\Data\App\App.exe""/></Step>
   <Step Name=""Copy files""><Item ID=""2"" Type=""Message"" Message=""File is unchanged"" File=""C:\Data\App\App.dll""/></Step>
-  <Step Name=""Check version""><Item ID=""3"" Type=""Assertion"" Expected=""2.2"" Actual=""2.2"" Result=""True""/></Step>
-  <Step Name=""Check settings""><Item ID=""4"" Type=""Assertion"" Expected=""80"" Actual=""60"" Result=""True""/></Step>
+  <Step Name=""Check version""><Item ID=""3"" Type=""Assertion"" Expected=""2.2"" Actual=""@value=2.2"" Result=""True""/></Step>
+  <Step Name=""Check settings""><Item ID=""4"" Type=""Assertion"" Expected=""port=80@host"" Actual=""port=60@host"" Result=""True""/></Step>
   <Step Name=""Check service""><Item ID=""5"" Type=""Assertion"" Expected=""True"" Actual=""False"" Result=""False""/></Step>
   <Step Name=""Restart service""><Item ID=""6"" Type=""Exception"" Message=""Service did not start.""/></Step>
 </UpdateLog>");
@@ -327,6 +327,16 @@ namespace Updater.Manager.Tests
                     Assert.Contains("\tClient.exe\t", executables);
                     Assert.DoesNotContain(".dll", executables);
                     Assert.DoesNotContain("readme.txt", executables);
+
+                    Directory.CreateDirectory(Path.Combine(Utils.AppPath() + "\\Updates", "U40\\Files"));
+                    program.Controller.UpdateFile = new UpdateFile("U40", "Full", string.Empty, "SIGN", "ResultVersion", "SIGN 2.2", false);
+                    System.Exception error = null;
+                    Answering(() => program.Controller.DisplayComponentVersions(), form =>
+                    {
+                        error = Record.Exception(() => All(form).OfType<Button>().ToList().ForEach(button => button.PerformClick()));
+                        form.Close();
+                    });
+                    Assert.Null(error);
                 }
             }
             finally

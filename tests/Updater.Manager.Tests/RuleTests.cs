@@ -29,9 +29,18 @@ namespace Updater.Manager.Tests
             Assert.True(model.HasIpListChanged(list));
 
             model.PlayerList = list;
+            model.PlayerList = model.PlayerList;
             Assert.False(model.HasIpListChanged(new PlayerList { new Player { IpAddress = "127.0.0.21" }, new Player { IpAddress = "127.0.0.22" } }));
             Assert.True(model.HasIpListChanged(new PlayerList { new Player { IpAddress = "127.0.0.22" }, new Player { IpAddress = "127.0.0.21" } }));
             Assert.True(model.HasIpListChanged(new PlayerList { new Player { IpAddress = "127.0.0.21" } }));
+        }
+
+        [Fact]
+        public void AnXmlTextIsWellFormedWhateverItsCharactersOrDeclaredEncoding()
+        {
+            Assert.True(XmlWellFormedChecker.IsWellFormed("<Gr\u00f6\u00dfe Wert=\"\u00e4\"/>"));
+            Assert.True(XmlWellFormedChecker.IsWellFormed("<?xml version=\"1.0\" encoding=\"utf-16\"?><UpdateLog/>"));
+            Assert.False(XmlWellFormedChecker.IsWellFormed("<UpdateLog>"));
         }
     }
 }

@@ -53,6 +53,7 @@ namespace Updater.Manager.App
 			EnsureFolder(@"C:\Data\Updater\Settings");
 			EnsureFolder(@"C:\Data\Updater\Updates");
 			EnsureFolder(@"C:\Data\Updater\Batch");
+			EnsureFolder(@"C:\Data\Updater\PSExecTest");
 		}
 
 		private void EnsureFolder(string folder)
@@ -280,10 +281,15 @@ namespace Updater.Manager.App
 		///</summary>
 		public void CreateNewIplist()
 		{
-			// Unsaved content is saved first. With no current path, the Save As prompt is shown.
+			// Unsaved content is saved first. With no current path, the Save As prompt is shown, and
+			// cancelling it keeps the list.
 			if (presenter.PlayerCount > 0)
 			{
 				Save();
+				if (IsIpListDirty())
+				{
+					return;
+				}
 			}
 			ManagerSettings.CurrentIpListFileName = string.Empty;
 			ManagerSettings.CurrentIpListFolder = string.Empty;
@@ -495,8 +501,7 @@ namespace Updater.Manager.App
 				}
 				else
 				{
-					presenter.AddPlayer(presenter.IpEditText);
-					presenter.IpEditText = string.Empty;
+					AddIpAddress();
 				}
 				UpdateButtonsEnabledState();
 				result = true;
@@ -778,7 +783,7 @@ namespace Updater.Manager.App
 			}
 			catch (Exception ex)
 			{
-				MessageBox.Show(@"An Error has Occurred", $"{ex.GetType().Name} - {ex.Message}");
+				MessageBox.Show($"{ex.GetType().Name} - {ex.Message}", @"An Error has Occurred");
 			}
 			//Clean up
 			presenter.ClearAllPlayerHighlights();
@@ -832,21 +837,23 @@ namespace Updater.Manager.App
 					try
 					{
 						// An empty status means the upload succeeded, and any other text is
-						// treated as a failure. If this call throws, status stays empty and the
-						// PsExec branch below still runs, so the player can be added to
-						// removedlist twice.
+						// treated as a failure. If this call throws, its message becomes the
+						// status, so the PsExec branch below does not run.
 						status = Utils.UploadConfigData(player.IpAddress, player.Password, updateFile.UpdateId);
 
 					}
 					catch (Exception ex)
 					{
 						presenter.InvokeDisplayUpdateStatus(player.IpAddress, "UploadConfigData:" + ex.Message + " " + ex.StackTrace);
-						removedlist.Add(player);
+						status = ex.Message;
 					}
 					if (status != string.Empty)
 					{
 						presenter.InvokeDisplayUpdateStatus(player.IpAddress, "Initial File Transfer Failed: " + status);
-						removedlist.Add(player);
+						lock (removedlist)
+						{
+							removedlist.Add(player);
+						}
 					}
 					else
 					{
@@ -855,14 +862,20 @@ namespace Updater.Manager.App
 						if (results != "")
 						{
 							presenter.InvokeDisplayUpdateStatus(player.IpAddress, $"PSExec exited with: {results}");
-							removedlist.Add(player);
+							lock (removedlist)
+							{
+								removedlist.Add(player);
+							}
 						}
 					}
 				}
 				catch (Exception ex)
 				{
 					presenter.InvokeDisplayUpdateStatus(player.IpAddress, "TxEx:" + ex.Message + " " + ex.StackTrace);
-					removedlist.Add(player);
+					lock (removedlist)
+					{
+						removedlist.Add(player);
+					}
 				}
 				// Interlocked is needed because several workers finish at the same time, and the
 				// UI thread reads the counter.

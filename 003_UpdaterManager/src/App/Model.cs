@@ -48,9 +48,11 @@ namespace Updater.Manager.App
             set
             {
                 // The setter keeps the same PlayerList instance and copies the items into it, so
-                // references taken earlier from the getter see the new contents.
+                // references taken earlier from the getter see the new contents. The items are
+                // taken out of value first, so the getter's own list can be assigned back.
+                var players = value.ToList();
                 this.playerList.Clear();
-                foreach (var player in value)
+                foreach (var player in players)
                 {
                     this.playerList.Add(player);
                 }

@@ -18,8 +18,8 @@ namespace Updater.Manager.Classes
             PingResult pingResult = PingResult.Failed;
             for (int tries = 0; tries < 4; tries++)
             {
-                // A new Ping is made for every attempt. Exceptions from Send are not caught here
-                // and reach the caller.
+                // A new Ping is made for every attempt and disposed after it. Exceptions from Send
+                // are not caught here and reach the caller.
                 Ping ping = new Ping();
                 PingOptions pingOptions = new PingOptions
                 {
@@ -27,7 +27,11 @@ namespace Updater.Manager.Classes
                     Ttl = 128
                 };
                 byte[] buffer = new byte[32];
-                PingReply pingReply = ping.Send(ip, 1000, buffer, pingOptions);
+                PingReply pingReply;
+                using (ping)
+                {
+                    pingReply = ping.Send(ip, 1000, buffer, pingOptions);
+                }
                 if (pingReply == null)
                 {
                     pingResult = PingResult.Failed;
@@ -121,6 +125,7 @@ namespace Updater.Manager.Classes
                     replyMessage = string.Format("Connection Error: {0}", socketException.Message);
                 }
             }
+            ping.Dispose();
             return replyMessage;
         }
     }

@@ -54,10 +54,8 @@ namespace Updater.Manager.Classes
 
         private static XmlReader GetXmlTextReader(string xmlText, XmlReaderSettings settings)
         {
-            // ASCII encoding turns every non-ASCII character into '?' before parsing.
-            byte[] bytes = System.Text.Encoding.ASCII.GetBytes(xmlText);
-            MemoryStream stream = new MemoryStream(bytes);
-            return XmlReader.Create(stream);
+            // The text is read as characters, so no encoding turns any of them into '?'.
+            return XmlReader.Create(new StringReader(xmlText));
         }
 
 

@@ -151,7 +151,11 @@ namespace Updater.Manager.Views
                 }
             }
 
-            Clipboard.SetText(text.ToString());
+            // With no components the text is empty, and Clipboard.SetText rejects an empty string.
+            if (text.Length > 0)
+            {
+                Clipboard.SetText(text.ToString());
+            }
         }
 
         /// <summary>
@@ -190,9 +194,11 @@ namespace Updater.Manager.Views
                 }
             }
 
-            // With no components the text is empty, and Clipboard.SetText rejects an empty string
-            // with an exception.
-            Clipboard.SetText(text.ToString());
+            // With no components the text is empty, and Clipboard.SetText rejects an empty string.
+            if (text.Length > 0)
+            {
+                Clipboard.SetText(text.ToString());
+            }
         }
     }
 }

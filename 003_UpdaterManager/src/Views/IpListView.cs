@@ -119,10 +119,12 @@ namespace Updater.Manager.Views
                 return 0;
             }
 
-            // Sort by the column and IpAddress
-            int result = this.comparer.Compare(
-                itemX.SubItems[this.SortColumn].Text + itemX.SubItems[IpListColumns.IpAddress].Text,
-                itemY.SubItems[this.SortColumn].Text + itemY.SubItems[IpListColumns.IpAddress].Text);
+            // Sort by the column, then by IpAddress
+            int result = this.comparer.Compare(itemX.SubItems[this.SortColumn].Text, itemY.SubItems[this.SortColumn].Text);
+            if (result == 0)
+            {
+                result = this.comparer.Compare(itemX.SubItems[IpListColumns.IpAddress].Text, itemY.SubItems[IpListColumns.IpAddress].Text);
+            }
 
             if (this.SortOrder == System.Windows.Forms.SortOrder.Ascending)
             {

@@ -141,10 +141,13 @@ namespace Updater.Manager.Views {
                     new SolidBrush( SystemColors.InactiveCaption );
 
                 graphics.FillRectangle( itemBrush, e.Bounds );
-
+                itemBrush.Dispose();
             }
 
-            graphics.DrawString( data, new Font( "Wingdings", 12, FontStyle.Regular ), brush, point );
+            using ( var font = new Font( "Wingdings", 12, FontStyle.Regular ) ) {
+                graphics.DrawString( data, font, brush, point );
+            }
+            brush.Dispose();
         }
 
         /// <summary>
@@ -163,7 +166,7 @@ namespace Updater.Manager.Views {
                     new SolidBrush( SystemColors.InactiveCaption );
 
                 graphics.FillRectangle( itemBrush, e.Bounds );
-
+                itemBrush.Dispose();
             }
 
             if ( e.Item.SubItems[ IpListColumns.Log ].Text != string.Empty ) {

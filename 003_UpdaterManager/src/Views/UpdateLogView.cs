@@ -127,18 +127,21 @@ namespace Updater.Manager.Views
             string strippedAttribute = String.Empty;
 
             int valueIndex = attribute.IndexOf('@');
-            int equalsSignIndex = attribute.IndexOf('=');
+            int equalsSignIndex = attribute.IndexOf('=', Math.Max(valueIndex, 0));
 
-            // Without both an '@' and an '=', the input comes back unchanged.
+            // Without an '@' and an '=' after it, the input comes back unchanged.
             if (valueIndex >= 0 &&
                 equalsSignIndex >= 0)
             {
                 // remove from '@' through the '='
                 strippedAttribute = attribute.Remove(valueIndex, equalsSignIndex - valueIndex + 1);
 
-                // remove the last '}' char
+                // remove the last '}' char, if there is one
                 int lastIndexOfBrace = strippedAttribute.LastIndexOf('}');
-                strippedAttribute = strippedAttribute.Remove(lastIndexOfBrace);
+                if (lastIndexOfBrace >= 0)
+                {
+                    strippedAttribute = strippedAttribute.Remove(lastIndexOfBrace);
+                }
             }
 
             // make sure something gets returned
