@@ -54,18 +54,17 @@ namespace Updater.Data
             {
                 if (typeof (IDataProvider).IsAssignableFrom (type))
                 {
-                    var providerType = type;
-                    var provider = Activator.CreateInstance (providerType) as IDataProvider;
+                    var provider = Activator.CreateInstance (type) as IDataProvider;
                     if (provider != null)
                     {
                         // Look up the settings of the desired provider.
-                        var repProvider = GetProvider (providerName);
+                        var providerInfo = GetProvider (providerName);
                         // Run the query and map the output to specified options.
                         var list = new List<T> ();
                         firstRun = true;
                         // The callback runs once per row, and each row becomes a new T with column
                         // idx written to fieldMap[idx].
-                        provider.GetData (query, repProvider, (reader) =>
+                        provider.GetData (query, providerInfo, (reader) =>
                         {
                             CheckFieldCount (reader, fieldMap);
                             var item = new T ();
@@ -142,9 +141,7 @@ namespace Updater.Data
             }
             // The plugin file name is resolved against the directory holding this assembly, not
             // the working directory.
-            var assemblyPath =
-                Path.Combine (AppPath (), providerInfo.Assembly);
-            return assemblyPath;
+            return Path.Combine (AppPath (), providerInfo.Assembly);
         }
 
         private ProviderInfo GetProvider (ProviderName providerName)
@@ -189,8 +186,7 @@ namespace Updater.Data
             // Rebuilt from the settings file, so a missing or malformed file throws from the
             // constructor.
             providerList.Clear ();
-            var path = @"C:\Data\Updater\Settings\DataProviders.xml";
-            var element = XElement.Load (path);
+            var element = XElement.Load (DataProvidersPath ());
             foreach (var item in element.Descendants ("Provider"))
             {
                 // Elements missing any of the three attributes are skipped silently.

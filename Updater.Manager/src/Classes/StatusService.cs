@@ -15,11 +15,11 @@ namespace Updater.Manager.Classes
         {
             try
             {
-                var request = ((HttpWebRequest)(WebRequest.Create(string.Format("http://{0}:25001/proxy/player/default/screenshot.html", ip))));
+                var request = WebRequest.Create(string.Format("http://{0}:25001/proxy/player/default/screenshot.html", ip));
 
                 // The response is disposed straight away; only whether the request succeeded
                 // matters.
-                using (var response = (HttpWebResponse)(request.GetResponse()))
+                using (var response = request.GetResponse())
                 {
                 }
             }

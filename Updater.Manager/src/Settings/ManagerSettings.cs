@@ -106,9 +106,7 @@ namespace Updater.Manager.Settings
         /// <returns>The CurrentIpListFileName, or Empty String.</returns>
         private static string GetCurrentIpListFileName()
         {
-            var xml = GetSettingsXml();
-            var currentIpListFileName = GetNodeValue(xml, "CurrentIpListFileName");
-            return currentIpListFileName;
+            return GetNodeValue(GetSettingsXml(), "CurrentIpListFileName");
         }
 
         /// <summary>
@@ -117,9 +115,7 @@ namespace Updater.Manager.Settings
         /// <returns>The ip list folder path.</returns>
         private static string GetCurrentIpListFolder()
         {
-            var xml = GetSettingsXml();
-            var currentIpListFolder = GetNodeValue(xml, "CurrentIpListFolder");
-            return currentIpListFolder;
+            return GetNodeValue(GetSettingsXml(), "CurrentIpListFolder");
         }
 
         /// <summary>
@@ -128,8 +124,7 @@ namespace Updater.Manager.Settings
         /// <returns>The PasswordAlias, defaults to Inspired.</returns>
         private static string GetCurrentPasswordAlias()
         {
-            var xml = GetSettingsXml();
-            var passwordAlias = GetNodeValue(xml, "PasswordAlias");
+            var passwordAlias = GetNodeValue(GetSettingsXml(), "PasswordAlias");
             // Only an exact empty string falls back to the default. A missing node also comes back
             // empty, but whitespace is kept as the alias.
             if (passwordAlias == string.Empty)
@@ -181,9 +176,7 @@ namespace Updater.Manager.Settings
                 CreateSettingsXml();
             }
 
-            var fileName = SettingsPath();
-            var xml = XElement.Load(fileName);
-            return xml;
+            return XElement.Load(SettingsPath());
         }
 
         /// <summary>

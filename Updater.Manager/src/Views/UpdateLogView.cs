@@ -280,8 +280,8 @@ namespace Updater.Manager.Views
             {
                 if (IsAssertion(node))
                 {
-                    XAttribute expectedAttribute = Updater.Manager.Views.UpdateLogView.GetExpectedAttribute(node);
-                    XAttribute actualAttribute = Updater.Manager.Views.UpdateLogView.GetActualAttribute(node);
+                    XAttribute expectedAttribute = GetExpectedAttribute(node);
+                    XAttribute actualAttribute = GetActualAttribute(node);
                     // Both attributes are needed. Values compare as ordinal strings, so "1.0"
                     // against "1" counts as a failure.
                     if (expectedAttribute != null &&
@@ -303,7 +303,7 @@ namespace Updater.Manager.Views
             {
                 if (IsAssertion(node))
                 {
-                    XAttribute resultAttribute = Updater.Manager.Views.UpdateLogView.GetResultAttribute(node);
+                    XAttribute resultAttribute = GetResultAttribute(node);
                     // Exact text match: only "False" counts, not "false".
                     if (resultAttribute != null &&
                         resultAttribute.Value == "False")
@@ -323,7 +323,7 @@ namespace Updater.Manager.Views
             {
                 if (IsMessage(node))
                 {
-                    XAttribute messageAttribute = Updater.Manager.Views.UpdateLogView.GetMessageAttribute(node);
+                    XAttribute messageAttribute = GetMessageAttribute(node);
                     // The Message attribute must equal this text exactly, including case.
                     if (messageAttribute != null &&
                         messageAttribute.Value == "File has changed")
@@ -343,7 +343,7 @@ namespace Updater.Manager.Views
             {
                 if (IsMessage(node))
                 {
-                    XAttribute messageAttribute = Updater.Manager.Views.UpdateLogView.GetMessageAttribute(node);
+                    XAttribute messageAttribute = GetMessageAttribute(node);
                     if (messageAttribute != null &&
                         messageAttribute.Value == "File is unchanged")
                     {
