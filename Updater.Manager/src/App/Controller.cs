@@ -123,7 +123,7 @@ namespace Updater.Manager.App
 
 					// At 255 the search gives up and nothing is added. The byte cast below can
 					// therefore never wrap to 0.
-					if (val == 0xFF)
+					if (val == byte.MaxValue)
 					{
 						//Max reached, ie .255 - this is the highest we can go
 						found = false;
@@ -394,7 +394,7 @@ namespace Updater.Manager.App
 			presenter.UpdateSelectedUpdateDisplay();
 		}
 
-		#region Unconstructed properies
+		#region Injected services
 
 		[InjectionMethod]
 		public void InjectModel(IModel model)
@@ -1007,8 +1007,7 @@ namespace Updater.Manager.App
 			var targetIds = presenter.GetTargetPackageIds().Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
 			for (var i = 0; i < targetIds.Length; i++)
 			{
-				var id = targetIds[i];
-				targetIds[i] = id.Trim();
+				targetIds[i] = targetIds[i].Trim();
 			}
 
 			foreach (var player in presenter.GetPlayers())

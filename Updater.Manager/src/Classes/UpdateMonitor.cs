@@ -93,10 +93,10 @@ namespace Updater.Manager.Classes
                     updateMonitorItem.TimingStart = DateTime.Now;
                     updateMonitorItem.Timing = true;
                 }
-                TimeSpan endTime = DateTime.Now - updateMonitorItem.TimingStart;
-                message = ". Please Wait. Elapsed: " + endTime.TotalSeconds.ToString() + " Secs";
+                TimeSpan elapsed = DateTime.Now - updateMonitorItem.TimingStart;
+                message = ". Please Wait. Elapsed: " + elapsed.TotalSeconds.ToString() + " Secs";
                 // PingTimeout and StatusTimeout are compared as seconds.
-                if (endTime.TotalSeconds > options.PingTimeout)
+                if (elapsed.TotalSeconds > options.PingTimeout)
                 {
                     updateMonitorItem.Status = UpdateStatus.Error;
                     updateMonitorItem.ErrorMessage = "Ping Timeout exceeded";
@@ -127,14 +127,14 @@ namespace Updater.Manager.Classes
         private void RunForResultVersion(IPresenter presenter, Player player)
         {
             UpdateMonitorItem updateMonitorItem = dictionary[player.IpAddress];
-            string getUpdateTriggerValue = Utils.GetVersionTrigger(player.IpAddress, player.Password);
+            string updateTrigger = Utils.GetVersionTrigger(player.IpAddress, player.Password);
             // An empty trigger means the version is not ready yet, so the player keeps the
             // Updating status.
-            if (getUpdateTriggerValue != string.Empty)
+            if (updateTrigger != string.Empty)
             {
                 string comparisonVersion = presenter.UpdateFile.ManifestResultVersion;
-                string getCallabexVersionResultVersion = ManagerUtils.GetCallabexVersionResultVersion(player.IpAddress, player.Password);
-                if (getCallabexVersionResultVersion.StartsWith(comparisonVersion))
+                string playerVersion = ManagerUtils.GetCallabexVersionResultVersion(player.IpAddress, player.Password);
+                if (playerVersion.StartsWith(comparisonVersion))
                 {
                     updateMonitorItem.Status = UpdateStatus.Success;
                 }
@@ -172,7 +172,7 @@ namespace Updater.Manager.Classes
             updateMonitorItem.ErrorMessage = string.Empty;
             DisplayUpdateStatus(player.IpAddress, updateMonitorItem.Status, updateMonitorItem.ErrorMessage);
         }
-        private void DisplayUpdateStatus(string ip, UpdateStatus status, string Message)
+        private void DisplayUpdateStatus(string ip, UpdateStatus status, string detail)
         {
             string message = string.Empty;
             switch (status)
@@ -181,11 +181,11 @@ namespace Updater.Manager.Classes
                     message = Resources.AwaitingUpdate;
                     break;
                 case UpdateStatus.Updating:
-                    // When Message is empty, the Trim below removes the trailing space.
-                    message = Resources.Updating + ' ' + Message;
+                    // When detail is empty, the Trim below removes the trailing space.
+                    message = Resources.Updating + ' ' + detail;
                     break;
                 case UpdateStatus.Error:
-                    message = Resources.Error + " - " + Message;
+                    message = Resources.Error + " - " + detail;
                     break;
                 case UpdateStatus.Rebooting:
                     message = Resources.Rebooting;

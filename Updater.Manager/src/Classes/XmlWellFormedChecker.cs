@@ -18,7 +18,7 @@ namespace Updater.Manager.Classes
 
             try
             {
-                using (XmlReader XMLReader = File.Exists(xml) ? GetXmlFileReader(xml, settings) : GetXmlTextReader(xml, settings))
+                using (XmlReader reader = File.Exists(xml) ? GetXmlFileReader(xml, settings) : GetXmlTextReader(xml, settings))
                 {
                     // Read errors are recorded and reading continues. Only the error count
                     // matters; the messages are never returned.
@@ -26,7 +26,7 @@ namespace Updater.Manager.Classes
                     {
                         try
                         {
-                            if (!XMLReader.Read())
+                            if (!reader.Read())
                             {
                                 break;
                             }
@@ -36,7 +36,7 @@ namespace Updater.Manager.Classes
                             errorMessages.Add(e.Message);
                         }
                     }
-                    XMLReader.Close();
+                    reader.Close();
                 }
             }
             catch (Exception e)

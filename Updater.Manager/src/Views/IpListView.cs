@@ -76,8 +76,8 @@ namespace Updater.Manager.Views
         /// </summary>
         public IpListSorter()
         {
-            // Column 0 is IpListColumns.Check, and no order is applied until SortOrder is set.
-            this.SortColumn = 0;
+            // No order is applied until SortOrder is set.
+            this.SortColumn = IpListColumns.Check;
             this.SortOrder = System.Windows.Forms.SortOrder.None;
             this.comparer = new System.Collections.CaseInsensitiveComparer();
         }

@@ -106,7 +106,7 @@ namespace Updater.Manager.Views {
             this.CheckPlayersButton.TabIndex = 10;
             this.CheckPlayersButton.Text = "Check Target Players";
             this.CheckPlayersButton.UseVisualStyleBackColor = true;
-            this.CheckPlayersButton.Click += new System.EventHandler( this.CheckPlayersButtonButtonClick );
+            this.CheckPlayersButton.Click += new System.EventHandler( this.CheckPlayersButtonClick );
             // 
             // UpdateButton
             // 

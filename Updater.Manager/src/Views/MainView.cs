@@ -47,7 +47,7 @@ namespace Updater.Manager.Views {
         /// </summary>
         private void AdjustHeight() { Height = BottomPanel.Top + 74; }
 
-        private void CheckPlayersButtonButtonClick( object sender, EventArgs e ) {
+        private void CheckPlayersButtonClick( object sender, EventArgs e ) {
             controller.CheckTargetPlayers( true, true );
         }
 
