@@ -27,11 +27,8 @@ namespace Updater.Manager.Classes
                     Ttl = 128
                 };
                 byte[] buffer = new byte[32];
-                PingReply pingReply;
-                using (ping)
-                {
-                    pingReply = ping.Send(ip, 1000, buffer, pingOptions);
-                }
+                PingReply pingReply = ping.Send(ip, 1000, buffer, pingOptions);
+                ping.Dispose();
                 if (pingReply == null)
                 {
                     pingResult = PingResult.Failed;
